@@ -71,9 +71,19 @@ namespace OBDEDEX.My3DMExport
 			((Command)sender).IsEnabled = true;
 		}
 		
+		public void Register_Executing(object sender, EventArgs e)
+		{
+			Module1.Register();
+		}
+		
 		public void About_Updating(object sender, EventArgs e)
 		{
 			((Command)sender).IsEnabled = true;
+		}
+		
+		public void About_Executing(object sender, EventArgs e)
+		{
+			Module1.ShowAbout();
 		}
 		
 		private void InitializeExport()

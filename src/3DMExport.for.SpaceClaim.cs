@@ -96,8 +96,8 @@ namespace OBDEDEX.My3DMExport
 			// Journal is off, so running the command is not recorded in the session journal.
 			command.Journal = false;
 			command.Image = (Image)Resources.GetObject("Export");
-			command.Updating += new EventHandler<EventArgs>(Export_Updating);
-			command.Executing += new EventHandler<EventArgs>(Export_Executing);
+			command.Updating += Export_Updating;
+			command.Executing += Export_Executing;
 		}
 		
 		private void InitializeHelp()
@@ -107,8 +107,8 @@ namespace OBDEDEX.My3DMExport
 			command.Hint = "Click to display the 3DM Export for SpaceClaim help file";
 			command.Journal = false;
 			command.Image = (Image)Resources.GetObject("Help");
-			command.Updating += new EventHandler<EventArgs>(Help_Updating);
-			command.Executing += new EventHandler<EventArgs>(Help_Executing);
+			command.Updating += Help_Updating;
+			command.Executing += Help_Executing;
 		}
 		
 		private void InitializeRegister()
@@ -118,8 +118,8 @@ namespace OBDEDEX.My3DMExport
 			command.Hint = "Click to register your copy of 3DM Export for SpaceClaim";
 			command.Journal = false;
 			command.Image = (Image)Resources.GetObject("Register");
-			command.Updating += new EventHandler<EventArgs>(Register_Updating);
-			command.Executing += new EventHandler<EventArgs>(this.Register_Executing);
+			command.Updating += Register_Updating;
+			command.Executing += Register_Executing;
 		}
 		
 		private void InitializeAbout()
@@ -129,8 +129,8 @@ namespace OBDEDEX.My3DMExport
 			command.Hint = "Click to display the 3DM Export for SpaceClaim about box";
 			command.Journal = false;
 			command.Image = (Image)Resources.GetObject("About");
-			command.Updating += new EventHandler<EventArgs>(About_Updating);
-			command.Executing += new EventHandler<EventArgs>(About_Executing);
+			command.Updating += About_Updating;
+			command.Executing += About_Executing;
 		}
 		
 		/// <summary>
